@@ -31,8 +31,8 @@ public class CameraShake : MonoBehaviour {
 			x *= magnitude * damper;
 			y *= magnitude * damper;
              
-			// Offsets are absolute around the origin, not around the original x and y.
-			Camera.main.transform.position = new Vector3 (x, y, originalCamPos.z);
+			// Offsets are around the original x and y.
+			Camera.main.transform.position = new Vector3 (originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
              
 			yield return null;
 		}

@@ -13,6 +13,8 @@ public class CanvasManager : MonoBehaviour
     private SettingsManager mSettingsManager;
     private FBInit mFBHolder;
     private FireworksManager mFireworksManager;
+    private StartAudio mStartAudio;
+    private PlayAudio mPlayAudio;
     
     // Use this for initialization
     void Start()
@@ -33,6 +35,18 @@ public class CanvasManager : MonoBehaviour
         if (mFireworksManagerHolder != null)
         {
             mFireworksManager = mFireworksManagerHolder.GetComponent<FireworksManager>();
+        }
+        
+        GameObject mStartAudioHolder = GameObject.Find("StartAudio");
+        if (mStartAudioHolder != null)
+        {
+            mStartAudio = mStartAudioHolder.GetComponent<StartAudio>();
+        }
+        
+        GameObject mPlayAudioHolder = GameObject.Find("PlayAudio");
+        if (mPlayAudioHolder != null)
+        {
+            mPlayAudio = mPlayAudioHolder.GetComponent<PlayAudio>();
         }
         
         // FBGameOver is looked up and deactivated before the other screens, because Find cannot
@@ -259,7 +273,7 @@ public class CanvasManager : MonoBehaviour
 	
 	/// <summary>
 	/// Each click stores the new status and redraws the buttons so they stay in step with the
-	/// stored setting.
+	/// stored setting. The music clicks also set the volume of the music now playing.
 	/// </summary>
 	public void SFXCheckBtnClick()
 	{
@@ -276,12 +290,16 @@ public class CanvasManager : MonoBehaviour
 	public void MusicCheckBtnClick() 
 	{
 		mSettingsManager.setMusicStatus ( 1 );
+		mStartAudio.setVolume ( 0 );
+		mPlayAudio.setVolume ( 0 );
 		renderSettings();
 	}
 	
 	public void MusicUnCheckBtnClick()
 	{
 		mSettingsManager.setMusicStatus ( 0 );
+		mStartAudio.setVolume ( 1 );
+		mPlayAudio.setVolume ( 1 );
 		renderSettings();
 	}
     

@@ -119,6 +119,9 @@ public class PauseManager : MonoBehaviour {
 					// Show Start Menu
 					this.mCanvasManager.showStartMenu();
 
+					// Set IsOnLeaderBoard to false, as LeaderBoardBackBtn does
+					this.mCanvasManager.setIsOnLeaderBoard(false);
+
 				// If ErrorCanvas is still shown
 				} else if (this.mCanvasManager.getIsErrorCanvasShown() == true) {
 
