@@ -38,11 +38,16 @@ public abstract class SceneTest : IDisposable
 
     protected static void Tap(string name) => Assert.True(Engine.Tap(name), "no active object named " + name);
 
-    /// <summary>Plays, then taps the fireballs that drop at 2.5, 3.5 and 4.5 s: game over.</summary>
-    protected static void LoseAllLives()
+    /// <summary>Plays, taps the balls that drop at 1 and 2 s and the fireballs that drop at 2.5,
+    /// 3.5 and 4.5 s: game over with a score of 2.</summary>
+    protected static void ScoreTwoAndLoseAllLives()
     {
         Tap("PlayBtn");
-        Engine.Run(2.6f);
+        Engine.Run(1.1f);
+        Tap("Ball(Clone)");
+        Engine.Run(1f);
+        Tap("Ball(Clone)");
+        Engine.Run(0.5f);
         Tap("Fireball(Clone)");
         Engine.Run(1f);
         Tap("Fireball(Clone)");
