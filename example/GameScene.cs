@@ -95,14 +95,14 @@ public static class GameScene
         GameObject pointEffect = Make("PointEffect", prefabs, typeof(ParticleSystem));
 
         var made = new Dictionary<string, GameObject>();
-        var homeButtons = new List<GameObject>();
         foreach ((string path, Type[] components) in Rows)
         {
             string[] parts = path.Split('/');
-            GameObject made1 = Make(parts.Last(), parts.Length > 1 ? made[parts[0]] : null, components);
-            made[parts.Last()] = made1;
-            if (parts.Last() == "HomeBtn")
-                homeButtons.Add(made1);
+            GameObject created = Make(parts.Last(), parts.Length > 1 ? made[parts[0]] : null, components);
+            made[parts.Last()] = created;
+            HomeBtn home = created.GetComponent<HomeBtn>();
+            if (home != null)
+                created.GetComponent<Button>().onClick.AddListener(home.onHomeBtnClick);
         }
 
         made["Cam"].tag = "MainCamera";
@@ -127,8 +127,6 @@ public static class GameScene
 
         FBInit fbInit = made["FB_Init"].GetComponent<FBInit>();
         made["FBLoginBtn"].GetComponent<Button>().onClick.AddListener(fbInit.login);
-        foreach (GameObject home in homeButtons)
-            home.GetComponent<Button>().onClick.AddListener(home.GetComponent<HomeBtn>().onHomeBtnClick);
         CanvasManager canvasManager = made["CanvasManager"].GetComponent<CanvasManager>();
         made["SFXCheck"].GetComponent<Button>().onClick.AddListener(canvasManager.SFXCheckBtnClick);
         made["SFXUnCheck"].GetComponent<Button>().onClick.AddListener(canvasManager.SFXUnCheckBtnClick);

@@ -16,15 +16,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-
-        public readonly int width, height;
-
-        public AdSize(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition

@@ -105,23 +105,13 @@ namespace UnityEngine
 
         private static void Remove(Object obj)
         {
-            if (obj.destroyed)
+            if (!(obj is GameObject gameObject) || gameObject.destroyed)
                 return;
-            if (obj is GameObject gameObject)
-            {
-                if (gameObject.activeInHierarchy)
-                    gameObject.ActivationChanged(false);
-                if (gameObject.transform.parent != null) gameObject.transform.parent.children.Remove(gameObject.transform);
-                else roots.Remove(gameObject);
-                gameObject.MarkDestroyed();
-            }
-            else if (obj is Component component)
-            {
-                if (component is MonoBehaviour behaviour && behaviour.isActive)
-                    behaviour.Deactivated();
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
-            }
+            if (gameObject.activeInHierarchy)
+                gameObject.ActivationChanged(false);
+            if (gameObject.transform.parent != null) gameObject.transform.parent.children.Remove(gameObject.transform);
+            else roots.Remove(gameObject);
+            gameObject.MarkDestroyed();
         }
 
         /// <summary>Runs as many frames as the seconds hold, whatever the time scale.</summary>
