@@ -60,7 +60,10 @@ namespace UnityEngine
             keysDown = pendingKeys;
             pendingKeys = new HashSet<KeyCode>();
 
-            foreach (MonoBehaviour behaviour in Behaviours())
+            // One list serves every pass: each checks its state when it comes, and a behaviour
+            // made during this frame has neither started nor anything to invoke or resume.
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour behaviour in behaviours)
                 if (!behaviour.started && behaviour.isActive)
                 {
                     behaviour.started = true;
@@ -78,21 +81,21 @@ namespace UnityEngine
                 target.GetComponent<Button>()?.onClick.Invoke();
             }
 
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
                 if (behaviour.started && behaviour.isActive)
                     behaviour.Send("Update");
 
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
                 if (!behaviour.destroyed)
                     behaviour.RunInvocations();
 
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
                 if (behaviour.isActive)
                     behaviour.ResumeCoroutines();
 
             clickedLabel = pendingLabel;
             pendingLabel = null;
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
                 if (behaviour.started && behaviour.isActive)
                     behaviour.Send("OnGUI");
             clickedLabel = null;
