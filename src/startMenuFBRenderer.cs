@@ -98,11 +98,18 @@ public class StartMenuFBRenderer : MonoBehaviour
         Debug.Log("Getting Facebook Profile Picture!");
 
         RawImage UserAvatar = FBAvatar.GetComponent<RawImage>();
-        WWW WWW = new WWW("https://graph.facebook.com/" + facebookID + "/picture?&width=300&height=300");
+        using WWW WWW = new WWW("https://graph.facebook.com/" + facebookID + "/picture?&width=300&height=300");
         // LoadImageIntoTexture fills this texture and resizes it to the downloaded image.
         Texture2D tempPic = new Texture2D(300, 300);
 
         yield return WWW;
+
+        // A failed download leaves the avatar and the flag alone, so the next reply tries again.
+        if (WWW.error != null)
+        {
+            Debug.LogError("Error Loading FB Profile Picture!" + WWW.error);
+            yield break;
+        }
 
         WWW.LoadImageIntoTexture(tempPic);
         UserAvatar.texture = tempPic;

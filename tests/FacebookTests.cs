@@ -35,7 +35,7 @@ public class FacebookTests : SceneTest
         LogIn();
 
         Assert.Equal("Hey, Ann", TextOf("FBUserName"));
-        Assert.NotNull(Get<RawImage>("FBAvatar").texture);
+        Assert.Null(Get<RawImage>("FBAvatar").texture);
         Assert.Contains("com.lorroza.customerdatabaseupdater.DatabaseUpdater.updateCustomerDatabase(Ann, Lee, Ann Lee, ann@example.com, 01/02/1990, com.unity3d.player.UnityPlayer.currentActivity.getApplicationContext())", log.ToString());
     }
 

@@ -132,8 +132,8 @@ namespace UnityEngine
     }
 
     /// <summary>There is no network here: a download completes at once with an error and never
-    /// opens a connection.</summary>
-    public class WWW
+    /// opens a connection, so Dispose has nothing to release.</summary>
+    public class WWW : IDisposable
     {
         public readonly string url;
 
@@ -144,6 +144,8 @@ namespace UnityEngine
 
         public bool isDone => true;
         public string error => "no network: " + url;
+
+        public void Dispose() { }
 
         /// <summary>Nothing was downloaded, so the texture stays blank (missing art is a blank placeholder).</summary>
         public void LoadImageIntoTexture(Texture2D texture) => Debug.Log("WWW: " + error + "; the texture stays blank");
