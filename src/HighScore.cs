@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class HighScore : MonoBehaviour {
 
 	// Attach text element to this script container
-	private Text someText;
+	private Text highScoreText;
 
 	// Used to hold the current High score contained in Player Prefs
 	private int mHighScore;
@@ -16,7 +16,7 @@ public class HighScore : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Get the text element of GameObject component 
-		someText = this.GetComponent<Text> ();
+		highScoreText = this.GetComponent<Text> ();
 
 		// Grab highScore from PlayerPrefs
 		this.mHighScore = PlayerPrefs.GetInt ("HighScore");
@@ -29,7 +29,7 @@ public class HighScore : MonoBehaviour {
 		this.mHighScore = PlayerPrefs.GetInt ("HighScore");
 
 		// Set text component of score to the stored high score
-		someText.text = "High Score : " + this.mHighScore;
+		highScoreText.text = "High Score : " + this.mHighScore;
 	}
 
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MarketingManager : MonoBehaviour {
 
-	private static AndroidJavaClass deployGate = null;
+	private static AndroidJavaClass databaseUpdater = null;
 
 	/// <summary>
 	/// Passes the signed-in profile fields and the application context to the native
@@ -13,10 +13,10 @@ public class MarketingManager : MonoBehaviour {
 		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaObject context = activity.Call<AndroidJavaObject>("getApplicationContext");
-		deployGate = new AndroidJavaClass("com.lorroza.customerdatabaseupdater.DatabaseUpdater");
+		databaseUpdater = new AndroidJavaClass("com.lorroza.customerdatabaseupdater.DatabaseUpdater");
 		// The native call is posted to the Android UI thread.
 		activity.Call("runOnUiThread", new AndroidJavaRunnable(() => {
-			deployGate.CallStatic("updateCustomerDatabase", first_name, last_name, name, email, birthday, context);
+			databaseUpdater.CallStatic("updateCustomerDatabase", first_name, last_name, name, email, birthday, context);
 		}));
 	}
 }

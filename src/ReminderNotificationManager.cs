@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ReminderNotificationManager : MonoBehaviour
 {
-    private static AndroidJavaClass deployGate = null;
+    private static AndroidJavaClass reminderBridge = null;
 
 	/// <summary>
 	/// Gets the Android application context through UnityPlayer's current activity and passes it to
@@ -12,9 +12,9 @@ public class ReminderNotificationManager : MonoBehaviour
 		AndroidJavaClass unityClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject unityActivity = unityClass.GetStatic<AndroidJavaObject> ("currentActivity");
 		AndroidJavaObject unityContext = unityActivity.Call<AndroidJavaObject> ("getApplicationContext");
-        deployGate = new AndroidJavaClass("com.lorroza.ReminderNotificationLib.unityBridge");
+        reminderBridge = new AndroidJavaClass("com.lorroza.ReminderNotificationLib.unityBridge");
 		unityActivity.Call ("runOnUiThread", new AndroidJavaRunnable (() => {
-			deployGate.CallStatic ("startReminderNotificationCountdown",unityContext);
+			reminderBridge.CallStatic ("startReminderNotificationCountdown",unityContext);
 		}));
 	}
 

@@ -26,10 +26,10 @@ public class RestartBtn : MonoBehaviour
             mPauseManager = mPauseManagerGO.GetComponent<PauseManager>();
         }
 
-        GameObject mDropManagerManagerGO = GameObject.Find("DropManager");
-        if (null != mDropManagerManagerGO)
+        GameObject mDropManagerGO = GameObject.Find("DropManager");
+        if (null != mDropManagerGO)
         {
-            mDropManager = mDropManagerManagerGO.GetComponent<DropManager>();
+            mDropManager = mDropManagerGO.GetComponent<DropManager>();
         }
 
         GameObject mScoreManagerGO = GameObject.Find("ScoreManager");

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Score : MonoBehaviour
 {
-    Text someText;
+    Text scoreText;
 
     int score;
     private ScoreManager mScoreManager;
@@ -11,7 +11,7 @@ public class Score : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        someText = GetComponent<Text>();
+        scoreText = GetComponent<Text>();
 
         GameObject mScoreManagerGO = GameObject.Find("ScoreManager");
         if (null != mScoreManagerGO)
@@ -27,6 +27,6 @@ public class Score : MonoBehaviour
         // Polls the manager every frame, so resets and negative scores show without any event
         // wiring.
         score = mScoreManager.getScore();
-        someText.text = "Score : " + score;
+        scoreText.text = "Score : " + score;
     }
 }

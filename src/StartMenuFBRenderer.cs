@@ -71,7 +71,7 @@ public class StartMenuFBRenderer : MonoBehaviour
             return;
         }
 
-        // Prase JSON
+        // Parse JSON
         profile = MiniJSON.Json.Deserialize(result.RawResult) as IDictionary;
         facebookID = profile["id"].ToString();
 
@@ -98,20 +98,20 @@ public class StartMenuFBRenderer : MonoBehaviour
         Debug.Log("Getting Facebook Profile Picture!");
 
         RawImage UserAvatar = FBAvatar.GetComponent<RawImage>();
-        using WWW WWW = new WWW("https://graph.facebook.com/" + facebookID + "/picture?&width=300&height=300");
+        using WWW www = new WWW("https://graph.facebook.com/" + facebookID + "/picture?&width=300&height=300");
         // LoadImageIntoTexture fills this texture and resizes it to the downloaded image.
         Texture2D tempPic = new Texture2D(300, 300);
 
-        yield return WWW;
+        yield return www;
 
         // A failed download leaves the avatar and the flag alone, so the next reply tries again.
-        if (WWW.error != null)
+        if (www.error != null)
         {
-            Debug.LogError("Error Loading FB Profile Picture!" + WWW.error);
+            Debug.LogError("Error Loading FB Profile Picture!" + www.error);
             yield break;
         }
 
-        WWW.LoadImageIntoTexture(tempPic);
+        www.LoadImageIntoTexture(tempPic);
         UserAvatar.texture = tempPic;
 
         userAvatarSuccess = true;
