@@ -25,12 +25,12 @@ public class Death : MonoBehaviour
 	void OnTriggerEnter(Collider victim)
 	{
 		// A ball that gets through costs points; a fireball just disappears.
-		if (victim.GetComponent<Collider>().tag == "Player")
+		if (victim.tag == "Player")
 		{ 
 			Destroy(victim.gameObject);
 			mScoreManager.minusScore();
 		}
-		if (victim.GetComponent<Collider>().tag == "Enemy")
+		if (victim.tag == "Enemy")
 		{ 
 			Destroy(victim.gameObject);
 		}

@@ -10,7 +10,7 @@ public class Point : MonoBehaviour {
 	/// <summary>
 	/// Trigger contacts have no effect.
 	/// </summary>
-	public void OnTriggerEnter(UnityEngine.Collider other) {
+	public void OnTriggerEnter(Collider other) {
 
 	} // End OnTriggerEnter
 

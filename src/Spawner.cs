@@ -28,7 +28,7 @@ public class Spawner : MonoBehaviour
         int randNum = Random.Range(0, enemies.Length);
 
         //Create a new enemy selected from the previous var which contains the generated number between limits
-        GameObject enemySpawned=Instantiate(enemies[randNum], transform.position, transform.rotation);
+        Instantiate(enemies[randNum], transform.position, transform.rotation);
 
 		//Spawn the particles 
 		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>();
