@@ -7,19 +7,15 @@ using UnityEngine;
 /// </summary>
 public class Fireball : MonoBehaviour {
 
-	// Attach ScoreManager to this component -> Namespace::Type instanceName;
-	private ScoreManager mScoreManager;
 	/// <summary>
 	/// Each reference is looked up by scene object name in Start. If an object is renamed, the
 	/// field stays unset.
 	/// </summary>
+	// Attach ScoreManager to this component -> Namespace::Type instanceName;
+	private ScoreManager mScoreManager;
 	private HeartManager mHeartManager;
 	private Rigidbody mRigidbody;
 	private FB_Sound mFireBallSound;
-	/// <summary>
-	/// Tapping a fireball costs a life; it does not score. Destroy only takes effect at the end of
-	/// the frame, so takeLife and shakeCamera still run after it in OnMouseDown.
-	/// </summary>
 	private CameraShake mCameraShake;
 
 	// Use this for initialization
@@ -127,6 +123,10 @@ public class Fireball : MonoBehaviour {
 	} // End function Update
 
 	// This function gets called when the user clicks this Fireball - We create this just for mobile touch screens
+	/// <summary>
+	/// Tapping a fireball costs a life; it does not score. Destroy only takes effect at the end of
+	/// the frame, so takeLife and shakeCamera still run after it in OnMouseDown.
+	/// </summary>
 	void OnMouseDown () {
 
 		// Play fireball hit sound

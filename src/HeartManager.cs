@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class HeartManager : MonoBehaviour {
 
-	// Use class instances
-	private ScoreManager mScoreManager;
 	/// <summary>
 	/// These references are filled in Start by scene object name. Any that are not found stay null.
 	/// </summary>
+	// Use class instances
+	private ScoreManager mScoreManager;
 	private AdBanner mAdBanner;
 	private FBInit mFBHolder;
 	private DropManager mDropManager;

@@ -9,28 +9,12 @@ public class HomeBtn : MonoBehaviour {
 
 	// Attach CanvasManager to this component to get access to CanvasManager methods
 	private CanvasManager mCanvasManager;
-	/// <summary>
-	/// The pause path calls resumeGame first, so Time.timeScale is back to 1. Otherwise it would
-	/// stay at 0 into the next round.
-	/// </summary>
 	private ScoreManager mScoreManager;
 	private HeartManager mHeartManager;
 	private PauseManager mPauseManager;
-	/// <summary>
-	/// Only the pause path stops the spawner and destroys the balls, because gameOver has not run
-	/// there. On the game-over path gameOver has already done this.
-	/// </summary>
 	private DropManager mDropManager;
-	/// <summary>
-	/// Score is reset on both paths, so a new round always starts from zero with three lives.
-	/// </summary>
 	private StartAudio mStartAudio;
 	private PlayAudio mPlayAudio;
-	/// <summary>
-	/// The banner was already hidden by gameOver, so only the pause path hides it. Pause ability is
-	/// set back to false last, so Escape on the start menu opens the exit canvas instead of
-	/// pausing.
-	/// </summary>
 	private AdBanner mAdBanner;
 
 	// Use this for initialization
@@ -127,6 +111,16 @@ public class HomeBtn : MonoBehaviour {
 	} // End function Start
 	
 	// This function is called when user clicks this HomeBtn
+	/// <summary>
+	/// The pause path calls resumeGame first, so Time.timeScale is back to 1. Otherwise it would
+	/// stay at 0 into the next round.
+	/// Only the pause path stops the spawner and destroys the balls, because gameOver has not run
+	/// there. On the game-over path gameOver has already done this.
+	/// Score is reset on both paths, so a new round always starts from zero with three lives.
+	/// The banner was already hidden by gameOver, so only the pause path hides it. Pause ability is
+	/// set back to false last, so Escape on the start menu opens the exit canvas instead of
+	/// pausing.
+	/// </summary>
 	public void onHomeBtnClick () {
 
 		// Check what navigation we are currently in - We do this for multi-navigation functionality, because we use the same

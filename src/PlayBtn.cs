@@ -8,23 +8,10 @@ public class PlayBtn : MonoBehaviour {
 
 	// Attach CanvasManager to this component to get access to CanvasManager methods
 	private CanvasManager mCanvasManager;
-	/// <summary>
-	/// On tap the menus swap first. Start music stops before play music starts, and then the
-	/// spawner begins.
-	/// </summary>
 	private DropManager mDropManager;
 	private PlayAudio mPlayAudio;
-	/// <summary>
-	/// IsOnStartMenu is cleared so that Escape after game over takes the exit canvas branch.
-	/// </summary>
 	private StartAudio mStartAudio;
-	/// <summary>
-	/// Setting pause ability true switches Escape from menu navigation to pause toggling.
-	/// </summary>
 	private PauseManager mPauseManager;
-	/// <summary>
-	/// The banner is shown only during play. gameOver and the Home button hide it again.
-	/// </summary>
 	private AdBanner mAdBanner;
 
 	// Use this for initialization
@@ -99,6 +86,13 @@ public class PlayBtn : MonoBehaviour {
 	} // End function Start
 
 	// This method gets called when this button is clicked
+	/// <summary>
+	/// On tap the menus swap first. Start music stops before play music starts, and then the
+	/// spawner begins.
+	/// IsOnStartMenu is cleared so that Escape after game over takes the exit canvas branch.
+	/// Setting pause ability true switches Escape from menu navigation to pause toggling.
+	/// The banner is shown only during play. gameOver and the Home button hide it again.
+	/// </summary>
 	void OnMouseDown () {
 
 		// Hide the start menu layer
